@@ -16,12 +16,15 @@ namespace Assets.Source.UI
         public ushort itemPrice;
         public Button confirmButton;
         public Text popUpMessageText;
-        
+
+        public static event onPurchase onPurchaseConfirm;
 
         private String message = String.Empty;
+        private object _item;
 
         public void setPanelData(object args)
         {
+            _item = args;
             if (args is PaintSpecifications)
             {
                 paintDataSlot = (PaintSpecifications)args;
@@ -34,6 +37,14 @@ namespace Assets.Source.UI
                 message = String.Format("Do you really want to buy wheels for {0}?!", wheelDataSlot.price);
                 popUpMessageText.text = message;
             }
+        }
+
+        /// <summary> Asks for the item that the pop-up offers, then closes it </summary>
+        public void confirmPurchase()
+        {
+            if (onPurchaseConfirm != null) onPurchaseConfirm(new object[] { _item });
+            else Debug.LogWarning("No listeners found for event 'onPurchaseConfirm'");
+            Destroy(gameObject);
         }
     }
 }

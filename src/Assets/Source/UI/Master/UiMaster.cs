@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using Assets.Source.AudioManaging;
 using Assets.Source.DataControl;
 using Assets.Source.DataControl.Profile;
 using Assets.Source.DataControl.SceneManagement;
 using Assets.Source.DataControl.UI;
+using Assets.Source.DataControl.VehiclesData;
 using Assets.Source.GarageSystem;
 using Assets.Source.UI.Base;
 using Assets.Source.UI.Components;
@@ -69,15 +69,25 @@ namespace Assets.Source.UI.Master
             if (!_wasPopUpPanelSpawned)
             {
                 _wasPopUpPanelSpawned = true;
-                GameObject uiAddCashPanelObj = UiDataContainer.instance.popUpAddCashPanel;
-                Vector3 spawnPosition = Vector3.zero;
-                Quaternion spawnRotation = Quaternion.identity;
-                GameObject instantiatedUiAddCashPanel = Instantiate(uiAddCashPanelObj, spawnPosition, spawnRotation);
-                instantiatedUiAddCashPanel.name = uiAddCashPanelObj.name;
-                instantiatedUiAddCashPanel.GetComponent<RectTransform>().SetParent(rootPanel.transform, false);
-                PopUpAddCash popUpAddCash = instantiatedUiAddCashPanel.GetComponent<PopUpAddCash>();
+                PopUpAddCash popUpAddCash = spawnPopUp(UiDataContainer.instance.popUpAddCashPanel).GetComponent<PopUpAddCash>();
                 popUpAddCash.setPanelData(info);
             }
+        }
+
+        private void spawnPurchasePopUp(object paintIndex)
+        {
+            PopUpPanel popUpPanel = spawnPopUp(UiDataContainer.instance.popUpPanel).GetComponent<PopUpPanel>();
+            popUpPanel.setPanelData(CarsResourcesContainer.instance.paintDataSlots[(byte)paintIndex].paintSpecs);
+        }
+
+        private GameObject spawnPopUp(GameObject popUpObj)
+        {
+            Vector3 spawnPosition = Vector3.zero;
+            Quaternion spawnRotation = Quaternion.identity;
+            GameObject instantiatedPopUp = Instantiate(popUpObj, spawnPosition, spawnRotation);
+            instantiatedPopUp.name = popUpObj.name;
+            instantiatedPopUp.GetComponent<RectTransform>().SetParent(rootPanel.transform, false);
+            return instantiatedPopUp;
         }
 
         private void openAddCashPanel(object val)
@@ -116,6 +126,7 @@ namespace Assets.Source.UI.Master
             //Policy only one panel!
             ConfirmButton.onConfirmAddCash += resetPopUpPanelSpawnCondition;
             CancelButton.onCancelClose += resetPopUpPanelSpawnCondition;
+            PaintButton.onBuyPaint += spawnPurchasePopUp;
         }
 
         public void unsubscribe()
@@ -124,6 +135,7 @@ namespace Assets.Source.UI.Master
             ConfirmButton.onConfirmAddCash -= openAddCashPanel;
             ConfirmButton.onConfirmAddCash -= resetPopUpPanelSpawnCondition;
             CancelButton.onCancelClose -= resetPopUpPanelSpawnCondition;
+            PaintButton.onBuyPaint -= spawnPurchasePopUp;
         }
     }
 }

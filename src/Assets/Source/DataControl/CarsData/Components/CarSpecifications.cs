@@ -1,0 +1,7 @@
+namespace Assets.Source.DataControl.CarsData.Components
+{
+    [System.Serializable]
+    public class CarSpecifications
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Assets.Source.GarageSystem.Components
+{
+    public class GarageWheel : MonoBehaviour
+    {
+    }
+}

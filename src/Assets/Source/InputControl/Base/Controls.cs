@@ -1,0 +1,6 @@
+namespace Assets.Source.InputControl.Base
+{
+    public class Controls
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Assets.Source.TileControl.Base
+{
+    public class BaseTile : MonoBehaviour
+    {
+    }
+}

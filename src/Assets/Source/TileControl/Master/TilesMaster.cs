@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Assets.Source.TileControl.Master
+{
+    public class TilesMaster : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Assets.Source.TileControl.System
+{
+    public class TilesMotor : MonoBehaviour
+    {
+    }
+}

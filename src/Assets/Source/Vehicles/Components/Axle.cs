@@ -1,0 +1,7 @@
+namespace Assets.Source.Vehicles.Components
+{
+    [System.Serializable]
+    public struct Axle
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace TrafficRacerUtility
+{
+    /// <summary> Shows a field in the inspector without letting it be edited </summary>
+    public class ShowOnlyAttribute : PropertyAttribute
+    {
+    }
+}
