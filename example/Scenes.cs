@@ -39,7 +39,6 @@ public static class Scenes
     public static RateButton rateButton;
     public static PlayerPrefDelete playerPrefDelete;
 
-    public static GameDataContainer gameData;
     public static RaceMaster raceMaster;
     public static TrafficMaster trafficMaster;
     public static BasePlayerCar playerCar;
@@ -132,7 +131,7 @@ public static class Scenes
 
     public static void buildRace()
     {
-        gameData = add<GameDataContainer>("GameDataContainer");
+        add<GameDataContainer>("GameDataContainer");
         raceMaster = add<RaceMaster>("RaceMaster");
         trafficMaster = add<TrafficMaster>("TrafficMaster");
         add<Secondchance>("Secondchance");

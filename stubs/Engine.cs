@@ -269,7 +269,6 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0,
         FreezePositionY = 4,
         FreezeRotationX = 16,
         FreezeRotationY = 32,
