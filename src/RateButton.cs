@@ -33,8 +33,9 @@ public class RateButton : MonoBehaviour {
 			int GameLevel = PlayerPrefs.GetInt("GameCount");
 			GameLevel++;
 			PlayerPrefs.SetInt("GameCount", GameLevel);
-			// The second button shows only when the stored count is exactly 2.
-			if(GameLevel==2)
+			// The second button shows only when the stored count is exactly 2 and the game is not
+			// rated yet.
+			if(GameLevel==2 && PlayerPrefs.GetInt("Ratebtn")==0)
 			{
 				RateButton1.SetActive (true);
 			}

@@ -86,12 +86,12 @@ public class RaceTests
         Scenes.playerCar.transform.position = car(2).transform.position - new Vector3(0f, 0f, 2f);
         Host.step(1);
         Assert.Equal(10f, GameDataContainer.instance.tilesMoveSpeed);
-        Assert.False(car(2).overtakeModule.activeSelf);
+        Assert.False(car(2).overtakeModule.activeSelf || car(2).isCarAlive);
         Host.step(16);
         Assert.Equal(0f, Scenes.playerCar.transform.position.x);
         Assert.Equal(10f, Scenes.playerCar.transform.position.z);
         Host.step(75);
-        Assert.True(Scenes.raceMaster.IsGameOn);
+        Assert.True(Scenes.raceMaster.IsGameOn && car(2).isCarAlive);
         Assert.Equal(-6f, car(2).transform.position.x);
         Assert.True(car(2).transform.position.z > 240f);
     }
@@ -120,10 +120,11 @@ public class RaceTests
         Host.load(Scenes.buildRace);
         car(3).transform.position = car(2).transform.position;
         Host.step(1);
-        Assert.False(car(2).overtakeModule.activeSelf);
-        Assert.False(car(3).overtakeModule.activeSelf);
+        Assert.False(car(2).overtakeModule.activeSelf || car(2).isCarAlive);
+        Assert.False(car(3).overtakeModule.activeSelf || car(3).isCarAlive);
         Host.step(90);
         Assert.True(car(2).transform.position.z > 240f && car(3).transform.position.z > 240f);
+        Assert.True(car(2).isCarAlive && car(3).isCarAlive);
     }
 
     [Fact]

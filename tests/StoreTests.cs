@@ -60,10 +60,13 @@ public class StoreTests
     }
 
     [Fact]
-    public void ClearingSavedDataShowsTheRateButtonAgain()
+    public void RatedOnTheFirstStartHidesTheRateButtonsUntilSavedDataIsCleared()
     {
         Host.load(Scenes.buildGarage);
         Scenes.rateButton.RateButtonPrees();
+        SceneManager.LoadScene("Garage");
+        Host.step(1);
+        Assert.False(Scenes.rateButton.RateButton0.activeSelf || Scenes.rateButton.RateButton1.activeSelf);
         Scenes.playerPrefDelete.Pref();
         Assert.Equal(0, PlayerPrefs.GetInt("Ratebtn"));
         SceneManager.LoadScene("Garage");

@@ -519,7 +519,7 @@ namespace Assets.Source.Vehicles.TrafficCars
                         playerCarReference.initializeHitAccident(_movingPosValue);
                         // After 0.5 s the player resumes and is placed at (0, 0, 10).
                         Invoke("MaxDiffranceDavam", 0.5f);
-                        isCarAlive = true;
+                        isCarAlive = false;
                         Debug.Log("Enter2");
                     }
                 }
@@ -530,7 +530,7 @@ namespace Assets.Source.Vehicles.TrafficCars
                 {
                     StartCoroutine(handleAccident(false));
                     setSystems(false);
-                    isCarAlive = true;
+                    isCarAlive = false;
                     Debug.Log("Enter3");
                 }
             }

@@ -25,12 +25,13 @@ namespace Assets.Source.Vehicles.TrafficCars
             trafficCars.ForEach(car => resetCar(car.gameObject));
         }
 
-        /// <summary> Put the car at the next spawn point in turn, driving that lane's way </summary>
+        /// <summary> Put the car, alive again, at the next spawn point in turn, driving that lane's way </summary>
         public void resetCar(GameObject car)
         {
             Transform spawnPoint = spawnPoints[_nextSpawnPoint];
             _nextSpawnPoint = (_nextSpawnPoint + 1) % spawnPoints.Count;
             car.transform.position = spawnPoint.position;
+            car.GetComponent<TrafficCar>().isCarAlive = true;
             car.GetComponent<TrafficCar>().setSpawnReference(spawnPoint);
         }
     }
