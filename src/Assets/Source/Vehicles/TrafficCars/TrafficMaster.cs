@@ -31,8 +31,9 @@ namespace Assets.Source.Vehicles.TrafficCars
             Transform spawnPoint = spawnPoints[_nextSpawnPoint];
             _nextSpawnPoint = (_nextSpawnPoint + 1) % spawnPoints.Count;
             car.transform.position = spawnPoint.position;
-            car.GetComponent<TrafficCar>().isCarAlive = true;
-            car.GetComponent<TrafficCar>().setSpawnReference(spawnPoint);
+            TrafficCar trafficCar = car.GetComponent<TrafficCar>();
+            trafficCar.isCarAlive = true;
+            trafficCar.setSpawnReference(spawnPoint);
         }
     }
 }
