@@ -145,10 +145,9 @@ namespace Assets.Source.Vehicles.TrafficCars
         }
 
         /// <summary>
-        /// Fires because Start makes the collider a trigger; the argument can be any collider, not
-        /// only the player.
+        /// Fires because Start makes the collider a trigger.
         /// </summary>
-        public void OnTriggerEnter(Collider player) { handlePlayerCollision(player); }
+        public void OnTriggerEnter(Collider other) { handlePlayerCollision(other); }
 
         public void OnDrawGizmos() { debugDrawGizmos(); }
 
@@ -478,13 +477,13 @@ namespace Assets.Source.Vehicles.TrafficCars
         {
         }
 
-        private void MaxDiffranceDavam()
+        private void resumeAfterHit()
         {
             playerCarReference.initializeHitAccidentResume();
             TrafficMaster.instance.playerCarReference.transform.position = new Vector3(0, 0, 10f);
         }
 
-        private void CrashEdit()
+        private void enableCrash()
         {
             Secondchance.instance.CrashEnable();
         }
@@ -504,9 +503,7 @@ namespace Assets.Source.Vehicles.TrafficCars
                 {
                     GameDataContainer.instance.tilesMoveSpeed = 10f;
                     playerCarReference.initializeHitAccident(_movingPosValue);
-                    // Invoke finds methods by name, so renaming CrashEdit or MaxDiffranceDavam
-                    // requires changing these strings.
-                    Invoke("CrashEdit", 0.5f);
+                    Invoke(nameof(enableCrash), 0.5f);
                 }
                 else
                 {
@@ -518,7 +515,7 @@ namespace Assets.Source.Vehicles.TrafficCars
                         GameDataContainer.instance.tilesMoveSpeed = 10f;
                         playerCarReference.initializeHitAccident(_movingPosValue);
                         // After 0.5 s the player resumes and is placed at (0, 0, 10).
-                        Invoke("MaxDiffranceDavam", 0.5f);
+                        Invoke(nameof(resumeAfterHit), 0.5f);
                         isCarAlive = false;
                         Debug.Log("Enter2");
                     }
