@@ -78,9 +78,9 @@ namespace Assets.Source.Vehicles.TrafficCars
         private Vector3 _velocityVecGuidedDir = Vector3.zero;
         private Vector3 _restrictedMotionPos = Vector3.zero;
         /// <summary>
-        /// SmoothDamp smooth time in seconds, not a speed.
+        /// SmoothDamp smooth time in seconds.
         /// </summary>
-        private float _smoothLineChangeSpeed = 1.5f;
+        private float _smoothLaneChangeTime = 1.5f;
         private Vector3 _backDriveRotationDir = Vector2.zero;
         private Vector3 _translationDirection = Vector3.zero;
         private Vector3 _rayOrigin = Vector3.zero;
@@ -102,7 +102,7 @@ namespace Assets.Source.Vehicles.TrafficCars
         }
         private float _movingPosValue;
         private float _tileMoveSpeed;
-        private float _initialRealDrivingSpeed;
+        private float _initialRawDrivingSpeed;
         public bool _isDrivingBack;
         /// <summary>
         /// Obstacle rays run when _counter reaches zero, so with 2 they run every second updated
@@ -187,7 +187,7 @@ namespace Assets.Source.Vehicles.TrafficCars
                 CurrentRawDrivingSpeed *= UnityEngine.Random.Range(0.9f, 1.1f);
             }
             // Raw starting speed after randomisation; acceleration stops once speed passes it.
-            _initialRealDrivingSpeed = CurrentRawDrivingSpeed;
+            _initialRawDrivingSpeed = CurrentRawDrivingSpeed;
             // setSystems(true) just turned these on; turn lights stay off until a blink.
             carLeftTurnLight.SetActive(false);
             carRightTurnLight.SetActive(false);
@@ -223,7 +223,7 @@ namespace Assets.Source.Vehicles.TrafficCars
             // change starts.
             if (Vector3.Distance(_guidedDirection, _newGuidedDirection) > 0.001f)
             {
-                _guidedDirection = Vector3.SmoothDamp(_guidedDirection, _newGuidedDirection, ref _velocityVecGuidedDir, _smoothLineChangeSpeed);
+                _guidedDirection = Vector3.SmoothDamp(_guidedDirection, _newGuidedDirection, ref _velocityVecGuidedDir, _smoothLaneChangeTime);
                 _isChangingLane = true;
             }
             else
@@ -312,14 +312,14 @@ namespace Assets.Source.Vehicles.TrafficCars
             // Order matters. Something behind cancels braking once speed is at or below the start
             // speed, even with an obstacle in front or a dead car.
             if (_isObstacleInFront || !isCarAlive) { _isBraking = true; }
-            if (_isObstacleBehind && value <= _initialRealDrivingSpeed) { _isBraking = false; }
+            if (_isObstacleBehind && value <= _initialRawDrivingSpeed) { _isBraking = false; }
             if (!_isObstacleInFront && !_isObstacleBehind && isCarAlive) { _isBraking = false; }
             // Intensities are raw units per second; for example at 30 a car loses raw 15 in half a
             // second.
             if (_isBraking && value > 0f) { value -= Time.deltaTime * brakingIntensity; }
             // Acceleration stops only after speed exceeds the start speed, so it can end one step
             // above it.
-            if (!_isBraking && value <= _initialRealDrivingSpeed) { value += Time.deltaTime * accelIntensity; }
+            if (!_isBraking && value <= _initialRawDrivingSpeed) { value += Time.deltaTime * accelIntensity; }
         }
 
         /// <summary> Car lights behavious controll </summary>
