@@ -22,8 +22,7 @@ namespace Assets.Source.DataControl.Components
         // Tags
         public const string TAG_PLAYER = "PlayerVehicleTag";
         /// <summary>
-        /// Tag values must match the project's tag names; TrafficCar compares against the same
-        /// strings as literals.
+        /// Tag values must match the project's tag names.
         /// </summary>
         public const string TAG_WALL = "WallTag";
         public const string TAG_TRAFFIC_CAR = "TrafficCarTag";

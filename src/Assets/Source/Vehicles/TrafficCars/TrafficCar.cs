@@ -419,12 +419,10 @@ namespace Assets.Source.Vehicles.TrafficCars
                     }
                 });
             }
-            int result;
             int currentLane = 0;
             int actualLane = 0;
             int targetLane = 0;
-            result = permittedSpawnPoints.Count;
-            int finalIndex = result - 1;
+            int finalIndex = permittedSpawnPoints.Count - 1;
             // If the last point is not in the list, the car is treated as being in lane 0.
             if (permittedSpawnPoints.Contains(lastSpawnPoint))
             {
@@ -460,9 +458,8 @@ namespace Assets.Source.Vehicles.TrafficCars
 
         private bool isSurroundingClearCheck()
         {
-            int layermask = Constants.LAYER_PLAYER_MASK | Constants.LAYER_TRAFFIC_MASK;
             // Gathers player and traffic colliders within 15 units of the car.
-            inRange = Physics.OverlapSphere(cTransform.position, Constants.OVERLAP_SPHERE_RADIUS_15, layermask);
+            inRange = Physics.OverlapSphere(cTransform.position, Constants.OVERLAP_SPHERE_RADIUS_15, Constants.COLLISION_LAYER_MASK);
             // Zero or one collider counts as clear; two or more block lane changes.
             if (inRange.Length == 1)
             {
@@ -491,8 +488,7 @@ namespace Assets.Source.Vehicles.TrafficCars
         /// <summary> When players car hit the traffic car, set the onHit event and inform the TrafficMaster to handle the reset </summary>
         private void handlePlayerCollision(Collider other)
         {
-            // These literal tags equal Constants.TAG_PLAYER and Constants.TAG_TRAFFIC_CAR.
-            if (other.tag == "PlayerVehicleTag")
+            if (other.tag == Constants.TAG_PLAYER)
             {
                 // Both speeds use the raw times 2.5 scale; for example player raw 30 (75) against
                 // car 60 gives 15.
@@ -521,7 +517,7 @@ namespace Assets.Source.Vehicles.TrafficCars
                     }
                 }
             }
-            if (other.tag == "TrafficCarTag")
+            if (other.tag == Constants.TAG_TRAFFIC_CAR)
             {
                 if (isCarAlive)
                 {
