@@ -73,7 +73,7 @@ namespace Assets.Source.UI
         
         public void switchControl()
         {
-            if ((int)SettingsDataContainer.instance.inputType == 0)
+            if (SettingsDataContainer.instance.inputType == SettingsDataContainer.INPUT_TYPE.TILT)
                 SettingsDataContainer.instance.inputType = SettingsDataContainer.INPUT_TYPE.BUTTONS;
             else if (SettingsDataContainer.instance.inputType == SettingsDataContainer.INPUT_TYPE.BUTTONS)
                 SettingsDataContainer.instance.inputType = SettingsDataContainer.INPUT_TYPE.TILT;

@@ -6,7 +6,6 @@ namespace Assets.Source.DataControl.SettingsData
     {
         public enum QUALITY_LEVEL { LOW, HIGH }
 
-        /// <summary> TILT is 0, which SettingsPanel.switchControl relies on </summary>
         public enum INPUT_TYPE { TILT, BUTTONS }
 
         public static SettingsDataContainer instance;
