@@ -30,12 +30,12 @@ public class RateButton : MonoBehaviour {
 		// GameCount starts at 0 on each instance, so each Start adds one to the stored count.
 		if(GameCount == 0)
 		{
-			int GameLevel = PlayerPrefs.GetInt("GameCount");
-			GameLevel++;
-			PlayerPrefs.SetInt("GameCount", GameLevel);
+			int storedGameCount = PlayerPrefs.GetInt("GameCount");
+			storedGameCount++;
+			PlayerPrefs.SetInt("GameCount", storedGameCount);
 			// The second button shows only when the stored count is exactly 2 and the game is not
 			// rated yet.
-			if(GameLevel==2 && PlayerPrefs.GetInt("Ratebtn")==0)
+			if(storedGameCount==2 && PlayerPrefs.GetInt("Ratebtn")==0)
 			{
 				RateButton1.SetActive (true);
 			}
