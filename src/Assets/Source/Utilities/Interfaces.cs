@@ -1,8 +1,7 @@
 namespace Assets.Source.Utilities
 {
     /// <summary>
-    /// Despite the file name, this file holds interfaces: subscribe/unsubscribe hooks and a
-    /// singleton setup.
+    /// Subscribe/unsubscribe hooks and a singleton setup.
     /// </summary>
     public interface IMessaging
     {
